@@ -803,7 +803,7 @@ internal partial class Module
 			delete(*(void**)b);
 			*(void**)b = null;
 		}
-		int num = WaveOpenFile(strFilename, (HMMIO__**)((nint)b + 4), (tWAVEFORMATEX**)b, (_MMCKINFO*)((nint)b + 28));
+		int num = WaveOpenFile(strFilename, (HMMIO__**)((nint)b + 8), (tWAVEFORMATEX**)b, (_MMCKINFO*)((nint)b + 36));
 		int result;
 		if (num < 0)
 		{
@@ -826,19 +826,19 @@ internal partial class Module
 
 	public unsafe static int CWaveSoundReadReset(CWaveSoundRead* b)
 	{
-		int result = WaveStartDataRead((HMMIO__**)((nint)b + 4), (_MMCKINFO*)((nint)b + 8), (_MMCKINFO*)((nint)b + 28));
+		int result = WaveStartDataRead((HMMIO__**)((nint)b + 8), (_MMCKINFO*)((nint)b + 16), (_MMCKINFO*)((nint)b + 36));
 		return result;
 	}
 
 	public unsafe static int CWaveSoundReadRead(CWaveSoundRead* b, uint nSizeToRead, byte* pbData, uint* pnSizeRead)
 	{
-		int result = WaveReadFile(*(HMMIO__**)((nint)b + 4), nSizeToRead, pbData, (_MMCKINFO*)((nint)b + 8), pnSizeRead);
+		int result = WaveReadFile(*(HMMIO__**)((nint)b + 8), nSizeToRead, pbData, (_MMCKINFO*)((nint)b + 16), pnSizeRead);
 		return result;
 	}
 
 	public unsafe static int CWaveSoundReadClose(CWaveSoundRead* b)
 	{
-		mmioClose(*(HMMIO__**)((nint)b + 4), 0u);
+		mmioClose(*(HMMIO__**)((nint)b + 8), 0u);
 		int result = 0;
 		return result;
 	}

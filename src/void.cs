@@ -151,7 +151,7 @@ internal partial class Module
 	[DllImport("USER32.dll")]
 	[PreserveSig]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int DefWindowProcA(HWND__* p0, uint p1, uint p2, int p3);
+	public static extern unsafe nint DefWindowProcA(HWND__* p0, uint p1, nuint p2, nint p3);
 
 	[DllImport("USER32.dll")]
 	[PreserveSig]
@@ -690,9 +690,9 @@ internal partial class Module
 		return result;
 	}
 
-	public unsafe static int WndFunc(HWND__* hwnd, uint msg, uint wParam, int lParam)
+	public unsafe static nint WndFunc(HWND__* hwnd, uint msg, nuint wParam, nint lParam)
 	{
-		int result;
+		nint result;
 		switch (msg)
 		{
 		case 2u:
@@ -783,6 +783,7 @@ internal partial class Module
 	public static unsafe CWaveSoundRead* CWaveSoundReadCtor(CWaveSoundRead* b)
 	{
 		*(void**)b = null;
+		*(HMMIO__**)((nint)b + 8) = null;
 		return b;
 	}
 
@@ -839,6 +840,7 @@ internal partial class Module
 	public unsafe static int CWaveSoundReadClose(CWaveSoundRead* b)
 	{
 		mmioClose(*(HMMIO__**)((nint)b + 8), 0u);
+		*(HMMIO__**)((nint)b + 8) = null;
 		int result = 0;
 		return result;
 	}

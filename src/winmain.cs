@@ -14,7 +14,7 @@ internal partial class Module
 
 	public unsafe static IDirect3DDevice9* lpD3DDevice;
 
-	public unsafe delegate int WNDPROC(HWND__* hwnd, uint msg, uint wParam, int lParam);
+	public unsafe delegate nint WNDPROC(HWND__* hwnd, uint msg, nuint wParam, nint lParam);
 
 	public unsafe static WNDPROC lpfnWndProc = WndFunc;
 

@@ -10,13 +10,15 @@
 #include <termios.h>
 #include <unistd.h>
 
+#define WM_CREATE 0x0001
 #define WM_DESTROY 0x0002
 #define WM_QUIT 0x0012
+#define WM_NCCREATE 0x0081
 #define WM_KEYDOWN 0x0100
 #define VK_RETURN 13
 #define MAX_WINDOWS 8
 
-typedef int32_t (*WNDPROC)(void *hwnd, uint32_t msg, uint32_t wParam, int32_t lParam);
+typedef int64_t (*WNDPROC)(void *hwnd, uint32_t msg, uint64_t wParam, int64_t lParam);
 
 typedef struct
 {
@@ -26,6 +28,14 @@ typedef struct
 	void *hInstance, *hIcon, *hCursor, *hbrBackground;
 	const char *lpszMenuName, *lpszClassName;
 } WNDCLASSA;
+
+typedef struct
+{
+	void *lpCreateParams, *hInstance, *hMenu, *hwndParent;
+	int32_t cy, cx, y, x, style;
+	const char *lpszName, *lpszClass;
+	uint32_t dwExStyle;
+} CREATESTRUCTA;
 
 typedef struct
 {
@@ -47,6 +57,7 @@ static struct window
 {
 	WNDPROC proc;
 	int visible;
+	char text[64];
 } windows[MAX_WINDOWS], *focus;
 static int class_count, window_count, quit, quit_code, closed, keyboard_set;
 static struct termios terminal;
@@ -60,14 +71,20 @@ uint16_t RegisterClassA(const WNDCLASSA *wc)
 	return ++class_count;
 }
 
+/* The window procedure gets WM_NCCREATE and WM_CREATE with the creation parameters; it can refuse the window. */
 void *CreateWindowExA(uint32_t exStyle, const char *className, const char *windowName, uint32_t style, int32_t x, int32_t y,
 	int32_t width, int32_t height, void *parent, void *menu, void *instance, void *param)
 {
+	CREATESTRUCTA cs = { param, instance, menu, parent, height, width, y, x, (int32_t)style, windowName, className, exStyle };
+	struct window *w = &windows[window_count];
 	for (int i = 0; i < class_count && window_count < MAX_WINDOWS; i++)
 		if (strcmp(classes[i].name, className) == 0)
 		{
-			windows[window_count].proc = classes[i].proc;
-			return focus = &windows[window_count++];
+			w->proc = classes[i].proc;
+			if (!w->proc(w, WM_NCCREATE, 0, (intptr_t)&cs) || w->proc(w, WM_CREATE, 0, (intptr_t)&cs) == -1)
+				return NULL;
+			window_count++;
+			return focus = w;
 		}
 	return NULL;
 }
@@ -89,15 +106,19 @@ int32_t TranslateMessage(const MSG *msg)
 	return msg->message == WM_KEYDOWN;
 }
 
-int32_t DispatchMessageA(const MSG *msg)
+int64_t DispatchMessageA(const MSG *msg)
 {
 	struct window *w = msg->hwnd;
-	return w ? w->proc(w, msg->message, (uint32_t)msg->wParam, (int32_t)msg->lParam) : 0;
+	return w ? w->proc(w, msg->message, msg->wParam, msg->lParam) : 0;
 }
 
-int32_t DefWindowProcA(void *hwnd, uint32_t msg, uint32_t wParam, int32_t lParam)
+/* WM_NCCREATE takes the window's text from the creation parameters; other messages need nothing here. */
+int64_t DefWindowProcA(struct window *w, uint32_t msg, uint64_t wParam, int64_t lParam)
 {
-	return 0;
+	if (msg != WM_NCCREATE)
+		return 0;
+	strncpy(w->text, ((const CREATESTRUCTA *)lParam)->lpszName, sizeof w->text - 1);
+	return 1;
 }
 
 void PostQuitMessage(int32_t exitCode)

@@ -21,6 +21,7 @@ public unsafe class TextureTests
 		fixed (byte* name = "texture test\0"u8)
 		{
 			memset(&wc, 0, 72u);
+			*(nint*)((nint)(&wc) + 8) = System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(lpfnWndProc);
 			*(byte**)((nint)(&wc) + 64) = name;
 			RegisterClassA(&wc);
 			Assert.Equal(0, InitD3D(CreateWindowExA(0u, (sbyte*)name, (sbyte*)name, 0u, 0, 0, 64, 64, null, null, null, null)));

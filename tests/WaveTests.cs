@@ -73,6 +73,7 @@ public unsafe class WaveTests
 		Assert.Equal(0, Open(&wave, Riff("WAVE", Chunk("fmt ", adpcm), Chunk("data", new byte[4]))));
 		Assert.Equal(adpcm, new Span<byte>(*(void**)(&wave), 20).ToArray());
 		CWaveSoundReadClose(&wave);
+		Assert.True(*(void**)((nint)(&wave) + 8) == null);
 
 		Assert.Equal(0, Open(&wave, Riff("WAVE", Chunk("fmt ", Pcm), Chunk("data", new byte[4], 100))));
 		byte* data = stackalloc byte[100];

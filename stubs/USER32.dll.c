@@ -10,7 +10,6 @@
 #include <termios.h>
 #include <unistd.h>
 
-#define WM_CREATE 0x0001
 #define WM_DESTROY 0x0002
 #define WM_QUIT 0x0012
 #define WM_NCCREATE 0x0081
@@ -71,7 +70,7 @@ uint16_t RegisterClassA(const WNDCLASSA *wc)
 	return ++class_count;
 }
 
-/* The window procedure gets WM_NCCREATE and WM_CREATE with the creation parameters; it can refuse the window. */
+/* The window procedure gets WM_NCCREATE with the creation parameters; it can refuse the window. */
 void *CreateWindowExA(uint32_t exStyle, const char *className, const char *windowName, uint32_t style, int32_t x, int32_t y,
 	int32_t width, int32_t height, void *parent, void *menu, void *instance, void *param)
 {
@@ -81,7 +80,7 @@ void *CreateWindowExA(uint32_t exStyle, const char *className, const char *windo
 		if (strcmp(classes[i].name, className) == 0)
 		{
 			w->proc = classes[i].proc;
-			if (!w->proc(w, WM_NCCREATE, 0, (intptr_t)&cs) || w->proc(w, WM_CREATE, 0, (intptr_t)&cs) == -1)
+			if (!w->proc(w, WM_NCCREATE, 0, (intptr_t)&cs))
 				return NULL;
 			window_count++;
 			return focus = w;

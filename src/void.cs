@@ -661,13 +661,13 @@ internal partial class Module
 
 	public static void FrameCnt()
 	{
-		mm = mm + 1;
-		ph = timeGetTime();
-		if (ph - nl >= 1000)
+		Frames = Frames + 1;
+		NowTime = timeGetTime();
+		if (NowTime - LastTime >= 1000)
 		{
-			nl = ph;
-			FPS = mm;
-			mm = 0;
+			LastTime = NowTime;
+			FPS = Frames;
+			Frames = 0;
 		}
 	}
 

@@ -2,13 +2,13 @@ using System.Runtime.InteropServices;
 
 internal partial class Module
 {
-	public static int mm;
+	public static int Frames;
 
 	public static int FPS;
 
-	public static uint ph;
+	public static uint NowTime;
 
-	public static uint nl;
+	public static uint LastTime;
 
 	public unsafe static IDirect3D9* lpD3D;
 

@@ -48,9 +48,9 @@ public unsafe class StartTests
 	public void FrameCntHoldsTheFramesOfTheLastSecond()
 	{
 		int frames = 0;
-		mm = 0;
+		Frames = 0;
 		FPS = 0;
-		nl = timeGetTime();
+		LastTime = timeGetTime();
 		while (FPS == 0)
 		{
 			FrameCnt();
@@ -58,6 +58,6 @@ public unsafe class StartTests
 			Thread.Sleep(10);
 		}
 		Assert.Equal(frames, FPS);
-		Assert.Equal(0, mm);
+		Assert.Equal(0, Frames);
 	}
 }

@@ -508,9 +508,9 @@ internal partial class Module
 		return (float)asin((double)_X);
 	}
 
-	public static float atan2f(float _X, float _Y)
+	public static float atan2f(float _Y, float _X)
 	{
-		return (float)atan2((double)_X, (double)_Y);
+		return (float)atan2((double)_Y, (double)_X);
 	}
 
 	public static float acos(float _X)

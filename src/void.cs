@@ -684,10 +684,9 @@ internal partial class Module
 		D3DXCreateTextureFromFileExA(lpD3DDevice, fname, (uint)W, (uint)H, 1u, 0u, 0, 1, 1u, uint.MaxValue, Color, null, null, lpTex);
 	}
 
-	public unsafe static float Speed(int Power, int Level, int CharPowerLevel)
+	public static float Speed(int Power, int Level, int CharPowerLevel)
 	{
-		float result = ((100 - Power) / 10.0f + (Level - 1) * 2) * (1.6f + CharPowerLevel / 10.0f);
-		return result;
+		return ((100 - Power) / 10.0f + (Level - 1) * 2) * (1.6f + CharPowerLevel / 10.0f);
 	}
 
 	public unsafe static nint WndFunc(HWND__* hwnd, uint msg, nuint wParam, nint lParam)
@@ -734,24 +733,23 @@ internal partial class Module
 
 	public unsafe static int WaveOpenFile(sbyte* strFileName, HMMIO__** phmmioIn, tWAVEFORMATEX** ppwfxInfo, _MMCKINFO* pckInRIFF)
 	{
-		HMMIO__* ptr = (HMMIO__*)0;
-		ptr = mmioOpenA(strFileName, null, 65536u);
+		HMMIO__* hmmioIn = mmioOpenA(strFileName, null, 65536u);
 		int result;
-		if ((nint)ptr == 0)
+		if (hmmioIn == null)
 		{
 			result = -2147467259;
 		}
 		else
 		{
-			int num = ReadMMIO(ptr, pckInRIFF, ppwfxInfo);
-			if (num < 0)
+			int hr = ReadMMIO(hmmioIn, pckInRIFF, ppwfxInfo);
+			if (hr < 0)
 			{
-				mmioClose(ptr, 0u);
-				result = num;
+				mmioClose(hmmioIn, 0u);
+				result = hr;
 			}
 			else
 			{
-				*phmmioIn = ptr;
+				*phmmioIn = hmmioIn;
 				result = 0;
 			}
 		}
@@ -804,45 +802,34 @@ internal partial class Module
 			delete(*(void**)b);
 			*(void**)b = null;
 		}
-		int num = WaveOpenFile(strFilename, (HMMIO__**)((nint)b + 8), (tWAVEFORMATEX**)b, (_MMCKINFO*)((nint)b + 36));
+		int hr = WaveOpenFile(strFilename, (HMMIO__**)((nint)b + 8), (tWAVEFORMATEX**)b, (_MMCKINFO*)((nint)b + 36));
 		int result;
-		if (num < 0)
+		if (hr < 0)
 		{
-			result = num;
+			result = hr;
 		}
 		else
 		{
-			num = CWaveSoundReadReset(b);
-			if (num < 0)
-			{
-				result = num;
-			}
-			else
-			{
-				result = num;
-			}
+			result = CWaveSoundReadReset(b);
 		}
 		return result;
 	}
 
 	public unsafe static int CWaveSoundReadReset(CWaveSoundRead* b)
 	{
-		int result = WaveStartDataRead((HMMIO__**)((nint)b + 8), (_MMCKINFO*)((nint)b + 16), (_MMCKINFO*)((nint)b + 36));
-		return result;
+		return WaveStartDataRead((HMMIO__**)((nint)b + 8), (_MMCKINFO*)((nint)b + 16), (_MMCKINFO*)((nint)b + 36));
 	}
 
 	public unsafe static int CWaveSoundReadRead(CWaveSoundRead* b, uint nSizeToRead, byte* pbData, uint* pnSizeRead)
 	{
-		int result = WaveReadFile(*(HMMIO__**)((nint)b + 8), nSizeToRead, pbData, (_MMCKINFO*)((nint)b + 16), pnSizeRead);
-		return result;
+		return WaveReadFile(*(HMMIO__**)((nint)b + 8), nSizeToRead, pbData, (_MMCKINFO*)((nint)b + 16), pnSizeRead);
 	}
 
 	public unsafe static int CWaveSoundReadClose(CWaveSoundRead* b)
 	{
 		mmioClose(*(HMMIO__**)((nint)b + 8), 0u);
 		*(HMMIO__**)((nint)b + 8) = null;
-		int result = 0;
-		return result;
+		return 0;
 	}
 
 	public static unsafe D3DXVECTOR3* D3DXVECTOR3Divide(D3DXVECTOR3* b, D3DXVECTOR3* result, float divisor)

@@ -358,7 +358,7 @@ internal partial class Module
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint mmioAdvance(HMMIO__* p0, _MMIOINFO* p1, uint p2);
 
-	[DllImport("winmm.dll")]
+	[DllImport("WINMM")]
 	[PreserveSig]
 	[SuppressUnmanagedCodeSecurity]
 	public static extern unsafe uint mmioGetInfo(HMMIO__* p0, _MMIOINFO* p1, uint p2);

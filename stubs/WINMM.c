@@ -1,6 +1,6 @@
-/* Stand-in for WINMM.dll, the Windows multimedia library, built as libWINMM.so (and libwinmm.dll.so,
-   a link to the same library): timeGetTime, and the multimedia file I/O over real files, read through a
-   buffer as MMIO_ALLOCBUF asks. Structures have their Windows x64 layout. */
+/* Stand-in for WINMM.dll, the Windows multimedia library, built as libWINMM.so: timeGetTime,
+   and the multimedia file I/O over real files, read through a buffer as MMIO_ALLOCBUF asks.
+   Structures have their Windows x64 layout. */
 #include <fcntl.h>
 #include <stdint.h>
 #include <stdlib.h>
